@@ -103,6 +103,8 @@ namespace MelraRen
 
         private void Button_Click_Video(System.Object sender, RoutedEventArgs e)
         {
+            MediaPlayer.Position = TimeSpan.Zero;
+            MediaPlayer.Play();
         }
     }
 }

@@ -79,7 +79,7 @@ namespace MelraRen
 
 			// Inverse of the mapping in slForceThreshold_ValueChanged, giving a 0-100 slider
 			// position. With min 0, max 1024 and threshold 231: 100 * (231 + 25 - 0) / 1024 = 25.
-			double dSliderValue = 100 * (MainPage.m_pPage.GetForceClickThreshold() + iForceThresholdBaseValue - iForceClickMinValue) / (iForceClickMaxValue - iForceClickMinValue); ;
+			double dSliderValue = 100.0 * (MainPage.m_pPage.GetForceClickThreshold() + iForceThresholdBaseValue - iForceClickMinValue) / (iForceClickMaxValue - iForceClickMinValue); ;
 			slForceThreshold.Value = dSliderValue;
 			// ActualWidth is 0 until layout runs, so slForceThreshold_SizeChanged sets this again
 			// once the slider has a size.

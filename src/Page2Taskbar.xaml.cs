@@ -13,10 +13,10 @@ namespace MelraRen
 		{			
 			InitializeComponent();
 
-			// The menu image starts hidden. Mouse down on it shows it, and mouse up on the taskbar
-			// hides it again.
+			// The menu image starts hidden. Mouse down on the taskbar shows it, and mouse up on the
+			// taskbar hides it again.
 			imgMenu.Visibility = Visibility.Hidden;
-			imgMenu.MouseDown += imgMenu_MouseDown;
+			imgTaskbar.MouseDown += imgMenu_MouseDown;
 			imgTaskbar.MouseUp += imgTaskbar_MouseUp;
 		}
 

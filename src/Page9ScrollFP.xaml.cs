@@ -119,6 +119,8 @@ namespace MelraRen
         }
         private void Button_Click_Video(object sender, RoutedEventArgs e)
         {
+            MediaPlayer.Position = TimeSpan.Zero;
+            MediaPlayer.Play();
         }
     }
 }
