@@ -18,6 +18,7 @@ namespace MelraRen
 		int iForceThresholdBaseValue = 25;
 		int iForceClickMinValue;
 		int iForceClickMaxValue = 1024;
+		System.Windows.Threading.DispatcherTimer dispatcherTimer;
 
 		public Page1Intro()
 		{
@@ -25,10 +26,11 @@ namespace MelraRen
 
 			bForceDetected = false;
 			this.Loaded += DoPageLoaded;
+			this.Unloaded += (sender, e) => dispatcherTimer.Stop();
 
 			// Polls the pad every 10 ms at Render priority so the pressure bar keeps up with the
-			// finger.
-			System.Windows.Threading.DispatcherTimer dispatcherTimer = new System.Windows.Threading.DispatcherTimer(System.Windows.Threading.DispatcherPriority.Render);
+			// finger, while the page is loaded.
+			dispatcherTimer = new System.Windows.Threading.DispatcherTimer(System.Windows.Threading.DispatcherPriority.Render);
 			dispatcherTimer.Tick += new EventHandler(dispatcherTimer_Tick);
 			dispatcherTimer.Interval = TimeSpan.FromMilliseconds(10);
 			dispatcherTimer.Start();
@@ -70,6 +72,7 @@ namespace MelraRen
 		void DoPageLoaded(object sender, RoutedEventArgs e)
 		{
 			bForceDetected = false;
+			dispatcherTimer.Start();
 
 			tbForcePadMsg1.Text = LocalizationUtil.GetLocalizedString("IDS_Text_NewForcePad");
 			tbForcePadMsg2.Text = LocalizationUtil.GetLocalizedString("IDS_Text_ForcePadHelp");
@@ -99,7 +102,7 @@ namespace MelraRen
 				// Percent to force units, shifted down by the base value. With min 0, max 1024 and
 				// slider 25: 0 - 25 + 256 = 231. Slider 0 gives -25, which is raised to min, so
 				// low positions do not map back to the same slider value.
-				int forceVal = iForceClickMinValue - iForceThresholdBaseValue + (int)(e.NewValue * (iForceClickMaxValue - iForceClickMinValue) / 100);
+				int forceVal = iForceClickMinValue - iForceThresholdBaseValue + (int)Math.Round(e.NewValue * (iForceClickMaxValue - iForceClickMinValue) / 100);
 				if (forceVal < iForceClickMinValue)
 				{
 					forceVal = iForceClickMinValue;
