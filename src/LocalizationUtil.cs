@@ -15,11 +15,9 @@ namespace MelraRen
         /// </summary>
         internal static CultureInfo GetUICulture(int lcid)
         {
-            int primLangID = lcid;
-	
             // Only exact LCIDs listed here are matched; any other value, including 0, falls
             // through to the default culture.
-            switch (primLangID)
+            switch (lcid)
             {
                 // Every Arabic regional variant maps to one shared culture, so a single string
                 // table serves them all.
