@@ -47,13 +47,12 @@ namespace MelraRen
 
         private void IMG_Mouse_Wheel(System.Object sender, MouseWheelEventArgs e)
         {
-            Point pCenter = new Point();     
-            pCenter = e.MouseDevice.GetPosition(wbImage);  
-            Vector VectorFromCenterToPoint = VisualTreeHelper.GetOffset(wbImage);  
+            Point pCenter = e.MouseDevice.GetPosition(wbImage);  
+            Vector vImageOffset = VisualTreeHelper.GetOffset(wbImage);  
             // The mouse position read above is overwritten; zoom always centres on the image's
             // middle plus its layout offset.
-            pCenter.X = VectorFromCenterToPoint.X + wbImage.ActualWidth/2;  
-            pCenter.Y = VectorFromCenterToPoint.Y + wbImage.ActualHeight/2;  
+            pCenter.X = vImageOffset.X + wbImage.ActualWidth/2;  
+            pCenter.Y = vImageOffset.Y + wbImage.ActualHeight/2;  
             Matrix m = wbImage.RenderTransform.Value;  
             
             if(e.Delta > 0)  
