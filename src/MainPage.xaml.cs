@@ -34,7 +34,7 @@ namespace MelraRen
         /// <summary>
         /// Initial upper bound of the force range; SetForceClickMaxValue can replace it.
         /// </summary>
-        const int iMaxForce = 1024;
+        internal const int iMaxForce = 1024;
 
         int m_iCurForceValue = 0;
         int m_iForceClickThreshold = 0;

@@ -17,7 +17,7 @@ namespace MelraRen
 		bool bForceDetected;
 		int iForceThresholdBaseValue = 25;
 		int iForceClickMinValue;
-		int iForceClickMaxValue = 1024;
+		int iForceClickMaxValue = MainPage.iMaxForce;
 		System.Windows.Threading.DispatcherTimer dispatcherTimer;
 
 		public Page1Intro()
@@ -82,7 +82,7 @@ namespace MelraRen
 
 			// Inverse of the mapping in slForceThreshold_ValueChanged, giving a 0-100 slider
 			// position. With min 0, max 1024 and threshold 231: 100 * (231 + 25 - 0) / 1024 = 25.
-			double dSliderValue = 100.0 * (MainPage.m_pPage.GetForceClickThreshold() + iForceThresholdBaseValue - iForceClickMinValue) / (iForceClickMaxValue - iForceClickMinValue); ;
+			double dSliderValue = 100.0 * (MainPage.m_pPage.GetForceClickThreshold() + iForceThresholdBaseValue - iForceClickMinValue) / (iForceClickMaxValue - iForceClickMinValue);
 			slForceThreshold.Value = dSliderValue;
 			// ActualWidth is 0 until layout runs, so slForceThreshold_SizeChanged sets this again
 			// once the slider has a size.
