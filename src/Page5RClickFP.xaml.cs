@@ -30,9 +30,9 @@ namespace MelraRen
 
 		void Page_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
 		{
-			ContextMenu place1 = FindResource("rcButton") as ContextMenu;
-			place1.PlacementTarget = sender as Button;
-			place1.IsOpen = true;
+			ContextMenu rcMenu = FindResource("rcButton") as ContextMenu;
+			rcMenu.PlacementTarget = sender as Button;
+			rcMenu.IsOpen = true;
 		}
 
 		void Page_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
